@@ -9,7 +9,8 @@ public class Program
 {
 	public static void Main()
 	{
-		whitefate.whitefate wf = new whitefate.whitefate();
+		File.Delete("detail.log");
+		whitefate.whitefate wf = new whitefate.whitefate(true);
 
 		Console.WriteLine("set name: " + wf.set_param("name", "whitefate", false));
 		Console.WriteLine("set count: " + wf.set_param("count", 3, false));
@@ -29,5 +30,10 @@ public class Program
 		loaded.binaryLoadOrSave("LOAD", fn);
 		Console.WriteLine("loaded from " + fn + ":");
 		Console.Write(loaded.get_HashtableList());
+
+		wf.outputStream("note.txt", "日本語のメモ", false);
+		Console.Write("note.txt (Shift-JIS) read back: " + wf.inputStream("note.txt"));
+		Console.WriteLine("detail.log:");
+		Console.Write(wf.inputStream("detail.log"));
 	}
 }

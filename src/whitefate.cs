@@ -14,6 +14,15 @@ using System.Runtime.Serialization.Formatters.Binary;
 	private bool LOGMODE;
 
 	/**
+	* テキストファイルとログの "sjis" を使えるようにします<br>
+	* 
+	*/
+	static whitefate()
+	{
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+	}
+
+	/**
 	* コンストラクタ<br>
 	* 
 	* @param LogMode
