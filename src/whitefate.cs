@@ -127,6 +127,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 			//BinaryFormatterの作成
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bfRead =
 				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			//Hashtable 以外の型は作らない
+			bfRead.Binder = new HashtableBinder();
 
 			//逆シリアル化して読み込む
 			retO = bfRead.Deserialize(stRead);
@@ -372,6 +374,24 @@ using System.Runtime.Serialization.Formatters.Binary;
 		}
 		return rts;
 	} // private Boolean whDeleteKey(string Key)
+
+
+	/**
+	* 読み込むファイルの型を Hashtable だけに限ります<br>
+	* 値の文字列、数値、bool などは型名なしで読まれます<br>
+	* 
+	*/
+	private class HashtableBinder : SerializationBinder
+	{
+		public override Type BindToType(String assemblyName, String typeName)
+		{
+			if (String.Equals(typeName, typeof(Hashtable).FullName))
+			{
+				return typeof(Hashtable);
+			}
+			throw new SerializationException("読み込めない型です: " + typeName);
+		}
+	}
  
 
 } // public class whitefate

@@ -60,6 +60,11 @@ public class ParamTests
 		Assert.Equal("v", loaded.get_stringParam("s"));
 		Assert.Equal(7, loaded.get_objectParam("i"));
 
+		wf.set_param("m", new Version(1, 2), false);
+		wf.binaryLoadOrSave("SAVE", fn);
+		loaded.binaryLoadOrSave("LOAD", fn);
+		Assert.False(loaded.hashContainsKey("m"));
+
 		File.WriteAllText(fn, "not a table");
 		loaded.binaryLoadOrSave("LOAD", fn);
 		Assert.Equal("v", loaded.get_stringParam("s"));
