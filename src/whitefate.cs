@@ -101,7 +101,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 	{
 
 		//書き込むファイルを開く
-		System.IO.Stream stWrite = System.IO.File.Create(fn);
+		using System.IO.Stream stWrite = System.IO.File.Create(fn);
 		//BinaryFormatterの作成
 		System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bfWrite =
 				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
@@ -123,7 +123,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 		{
 
 			//読み込むファイルを開く
-			System.IO.Stream stRead = System.IO.File.OpenRead(fn);
+			using System.IO.Stream stRead = System.IO.File.OpenRead(fn);
 			//BinaryFormatterの作成
 			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bfRead =
 				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
