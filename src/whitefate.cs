@@ -217,7 +217,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 	{
 		bool returnValue = false;
 
-		returnValue = bool.Parse(getData(Key).ToString());
+		String text = getData(Key).ToString();
+		returnValue = (text == "") ? false : bool.Parse(text);
 
 		return returnValue;
 	}
@@ -245,7 +246,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 	*/
 	public virtual int get_intParam(Object Key)
 	{
-		int returnValue = int.Parse(getData(Key).ToString());
+		String text = getData(Key).ToString();
+		int returnValue = (text == "") ? 0 : int.Parse(text);
 
 		return returnValue;
 	}
