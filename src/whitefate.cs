@@ -29,7 +29,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 	*/
 	public whitefate(bool LogMode)
 	{
-		LOGMODE = false;
 		LOGMODE = LogMode;
 	}
 
@@ -198,9 +197,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 	*/
 	public virtual String get_stringParam(Object Key)
 	{
-		String returnValue = "";
-
-		returnValue = getData(Key).ToString();
+		String returnValue = getData(Key).ToString();
 
 		return returnValue;
 	}
@@ -215,10 +212,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 	*/
 	public virtual bool get_booleanParam(Object Key)
 	{
-		bool returnValue = false;
-
 		String text = getData(Key).ToString();
-		returnValue = (text == "") ? false : bool.Parse(text);
+		bool returnValue = (text == "") ? false : bool.Parse(text);
 
 		return returnValue;
 	}
