@@ -290,9 +290,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 	{
 		try
 		{
-			StreamWriter Sr = new StreamWriter(fn, apd,Encoding.GetEncoding("sjis"));
-			Sr.WriteLine(p);
-			Sr.Close();
+			StreamWriter Sw = new StreamWriter(fn, apd,Encoding.GetEncoding("sjis"));
+			Sw.WriteLine(p);
+			Sw.Close();
 
 			return true;
 		} // try
